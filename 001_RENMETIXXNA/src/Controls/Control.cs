@@ -161,7 +161,7 @@ namespace RENMETIX.XNA.Controls
 		public event ControlResizeEventHandler Resize;
 		#endregion
 
-		public static void Draw3DBorder(SpriteBatch spriteBatch, Microsoft.Xna.Framework.Rectangle rect, Microsoft.Xna.Framework.Color color, Microsoft.Xna.Framework.Color tint, float thickness)
+		public static void Draw3DBorder(SpriteBatch spriteBatch, Microsoft.Xna.Framework.Rectangle rect, Microsoft.Xna.Framework.Color color, Microsoft.Xna.Framework.Color tint, float thickness = 1)
 		{
 			Primitives2D.DrawRectangle(spriteBatch, rect, ColorPalette.ApplyTint(color, tint), thickness);
 		}

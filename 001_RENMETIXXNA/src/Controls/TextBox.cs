@@ -154,7 +154,7 @@ namespace RENMETIX.XNA.Controls
 		private static char? getPrintable(EnhancedKeyboardState theKeyboard, Keys key)
 		{
 			bool isUpper = theKeyboard.IsKeyDown(Keys.LeftShift) || theKeyboard.IsKeyDown(Keys.RightShift);
-			bool isNumLock = Console.NumberLock;
+			bool isNumLock = theKeyboard.NumLock;
 			switch (key)
 			{
 				case Keys.A:
