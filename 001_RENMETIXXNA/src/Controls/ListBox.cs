@@ -37,6 +37,7 @@ namespace RENMETIX.XNA.Controls
 
         public ListBox(int theItemHeight, int x, int y, int w, int h) : base(x, y, w, h) {
             itemHeight = theItemHeight;
+            header.Size.Width = w;
             AddControl(header);
         }
         #endregion

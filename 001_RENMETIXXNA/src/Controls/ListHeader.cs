@@ -9,8 +9,8 @@ namespace RENMETIX.XNA.Controls
 {
     #region Tag classes
     /// <summary>
-    /// Column header row for a ListBox. Height is kept apart from the control's own size, which
-    /// starts at 100.
+    /// Column header row for a ListBox, which keeps it as wide as itself. Height is kept apart
+    /// from the control's own size.
     /// </summary>
     public class ListHeader : Control
     {
