@@ -9,18 +9,41 @@ namespace Tests
 		public FormTests(GameFixture theFixture) : base(theFixture) { }
 
 		[Fact]
-		public void DraggingTheTitleBarMovesTheFormKeepingTheGrabPoint()
+		public void DraggingTheTitleBarMovesTheFormAndItsChildrenKeepingTheGrabPoint()
 		{
 			Form form = new Form("Drag", 100, 100, 200, 150);
+			Button child = new Button("OK", 5, 5, 50, 20);
+			form.AddControl(child);
 			screen.AddControl(form);
+			Assert.Equal(new Vector2(5, 25), child.Location);
 
 			Input(130, 105);
 			Input(130, 105, true);
 			Input(180, 145, true);
 			Assert.Equal(new Vector2(150, 140), form.Location);
+			Assert.Equal(new Vector2(155, 165), child.LocationAbs);
 			Input(180, 145);
 			Input(200, 160);
 			Assert.Equal(new Vector2(150, 140), form.Location);
+		}
+
+		[Fact]
+		public void DragSnapsToAnotherFormWithinTenPixelsAndStopsAtTheScreenEdges()
+		{
+			Form form = new Form("A", 100, 100, 200, 150);
+			screen.AddControl(new Form("B", 400, 100, 200, 150));
+			screen.AddControl(form);
+
+			Input(110, 105);
+			Input(110, 105, true);
+			Input(205, 105, true);
+			Assert.Equal(new Vector2(200, 100), form.Location);
+			Input(200, 105, true);
+			Assert.Equal(new Vector2(190, 100), form.Location);
+			Input(-50, 105, true);
+			Assert.Equal(new Vector2(0, 100), form.Location);
+			Input(110, 600, true);
+			Assert.Equal(new Vector2(100, 330), form.Location);
 		}
 	}
 }

@@ -106,16 +106,16 @@ namespace Tests
 			Input(x, y);
 		}
 
-		/* Draws into an 800x480 target cleared to black and returns its pixels, row by row. */
-		protected Color[] Render(Action<SpriteBatch> draw)
+		/* Draws, with a white tint, into an 800x480 target cleared to white and returns its pixels, row by row. */
+		protected Color[] Render(Action<SpriteBatch, Color> draw)
 		{
 			GraphicsDevice device = fx.Game.GraphicsDevice;
 			using (RenderTarget2D target = new RenderTarget2D(device, 800, 480))
 			{
 				device.SetRenderTarget(target);
-				device.Clear(Color.Black);
+				device.Clear(Color.White);
 				fx.SpriteBatch.Begin();
-				draw(fx.SpriteBatch);
+				draw(fx.SpriteBatch, Color.White);
 				fx.SpriteBatch.End();
 				device.SetRenderTarget(null);
 				Color[] pixels = new Color[800 * 480];
