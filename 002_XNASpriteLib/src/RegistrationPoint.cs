@@ -1,7 +1,8 @@
 namespace XNASpriteLib
 {
     /// <summary>
-    /// A named point on a frame. Frame only declares a field of this type and reads nothing from it.
+    /// A registration point of a frame. Frame only declares a field of this type and reads nothing
+    /// from it, so it holds nothing yet.
     /// </summary>
     class RegistrationPoint
     {
