@@ -4,14 +4,14 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace RENMETIX.XNA
 {
-	/* Flat shapes drawn through the caller's SpriteBatch, between its Begin and End, by stretching one white pixel. */
+	/* Flat shapes drawn through the caller's SpriteBatch, between its Begin and End, by stretching one white pixel made on first use. */
 	public static class Primitives2D
 	{
 		static Texture2D pixel;
 
 		static Texture2D getPixel(SpriteBatch spriteBatch)
 		{
-			if (pixel == null || pixel.IsDisposed || pixel.GraphicsDevice != spriteBatch.GraphicsDevice)
+			if (pixel == null)
 			{
 				pixel = new Texture2D(spriteBatch.GraphicsDevice, 1, 1, false, SurfaceFormat.Color);
 				pixel.SetData(new[] { Color.White });
