@@ -43,6 +43,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ButtonLooksPressedOnlyWhileHeldOverItAndDrawsWithoutText()
+		{
+			Button button = new Button("OK", 10, 10, 100, 20);
+			screen.AddControl(button);
+
+			// The top left pixel is the border's highlight while raised and its shadow while sunken.
+			Input(20, 15);
+			Assert.Equal(ColorPalette.ButtonHighlight, At(Render(button.Draw), 10, 10));
+			Input(20, 15, true);
+			Assert.Equal(ColorPalette.ButtonShadow, At(Render(button.Draw), 10, 10));
+			Input(200, 15, true);
+			Assert.Equal(ColorPalette.ButtonHighlight, At(Render(button.Draw), 10, 10));
+			Input(20, 15, true);
+			Assert.Equal(ColorPalette.ButtonShadow, At(Render(button.Draw), 10, 10));
+
+			Render(new Button().Draw);
+		}
+
+		[Fact]
 		public void TexturedButtonDrawsItsMouseOverTextureWhileTheMouseIsOverIt()
 		{
 			using (Texture2D texture = TwoColours(fx.Game.GraphicsDevice))

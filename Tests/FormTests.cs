@@ -45,5 +45,21 @@ namespace Tests
 			Input(110, 600, true);
 			Assert.Equal(new Vector2(100, 330), form.Location);
 		}
+
+		[Fact]
+		public void DragStopsAtTheEdgesOfAContainerAwayFromTheScreenOrigin()
+		{
+			Panel panel = new Panel(100, 100, 300, 200);
+			Form form = new Form("A", 10, 10, 100, 50);
+			panel.AddControl(form);
+			screen.AddControl(panel);
+
+			Input(120, 115);
+			Input(120, 115, true);
+			Input(0, 0, true);
+			Assert.Equal(Vector2.Zero, form.Location);
+			Input(700, 470, true);
+			Assert.Equal(new Vector2(200, 150), form.Location);
+		}
 	}
 }

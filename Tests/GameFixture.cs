@@ -115,9 +115,16 @@ namespace Tests
 				device.SetRenderTarget(target);
 				device.Clear(Color.White);
 				fx.SpriteBatch.Begin();
-				draw(fx.SpriteBatch, Color.White);
-				fx.SpriteBatch.End();
-				device.SetRenderTarget(null);
+				try
+				{
+					draw(fx.SpriteBatch, Color.White);
+				}
+				finally
+				{
+					// Ended even when the draw throws, so one failing draw does not fail the tests after it.
+					fx.SpriteBatch.End();
+					device.SetRenderTarget(null);
+				}
 				Color[] pixels = new Color[800 * 480];
 				target.GetData(pixels);
 				return pixels;

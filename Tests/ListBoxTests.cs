@@ -59,6 +59,19 @@ namespace Tests
 			Assert.Equal(FirstInkedColumn(pixels, 11, 27), FirstInkedColumn(pixels, 28, 44));
 		}
 
+		[Fact]
+		public void TextTooWideForItsColumnIsShortenedOnlyWhereItIsDrawn()
+		{
+			ListBox list = new ListBox(16, 10, 10, 300, 200);
+			ColumnHeader narrow = new ColumnHeader("Name", 0.01f);
+			list.AddColumns(new[] { narrow, new ColumnHeader("Value", 0.99f) });
+			list.AddListItem(new SimpleListRow(new[] { "Alpha", "1" }));
+			screen.AddControl(list);
+
+			Render(list.Draw);
+			Assert.Equal("Name", narrow.Text);
+		}
+
 		static int FirstInkedColumn(Color[] pixels, int top, int bottom)
 		{
 			return Enumerable.Range(0, 800).First(x => Enumerable.Range(top, bottom - top).Any(y => At(pixels, x, y).R < 100));

@@ -144,6 +144,7 @@ namespace RENMETIX.XNA
 					((RenderTarget2D)param).SaveAsPng(fs, this.Viewport.Width, this.Viewport.Height);
 					fs.Flush();
 				}
+				((RenderTarget2D)param).Dispose();
 			}
 		}
 

@@ -56,7 +56,10 @@ namespace XNASpriteLib
                     }
                     else
                     {
-                        texture = Texture2D.FromStream(graphicsDevice, File.OpenRead(path));
+                        using (FileStream stream = File.OpenRead(path))
+                        {
+                            texture = Texture2D.FromStream(graphicsDevice, stream);
+                        }
                         textureDictionary.Add(path, texture);
                     }
                 }

@@ -68,7 +68,7 @@ namespace RENMETIX.XNA.Controls
 
             //Draw text
 
-            spriteBatch.DrawString(Fonts.ControlFont, text, LocationAbs + textDrawOffset + ((pressed && Enabled) ? pressedTextOffset : Vector2.Zero), ColorPalette.ApplyTint(Enabled ? ColorPalette.ControlText : ColorPalette.GrayText, tint));
+            spriteBatch.DrawString(Fonts.ControlFont, text ?? "", LocationAbs + textDrawOffset + ((pressed && Enabled) ? pressedTextOffset : Vector2.Zero), ColorPalette.ApplyTint(Enabled ? ColorPalette.ControlText : ColorPalette.GrayText, tint));
         }
 
         protected override void OnMouseUp(EnhancedMouseState theMouse, MouseButton theMouseButton, ref bool handled)
@@ -97,12 +97,12 @@ namespace RENMETIX.XNA.Controls
 
         protected override void OnMouseEnter(EnhancedMouseState theMouse, ref bool handled)
         {
-            // Entering with no mouse button held shows the pressed look. Entering while any button
-            // is held clears it.
+            // Entering while any mouse button is held, as when coming back onto a button pressed
+            // earlier, shows the pressed look. Entering with no button held clears it.
             if (!handled &&
-                theMouse.LeftButton != EnhancedButtonState.PRESSED &&
-                theMouse.RightButton != EnhancedButtonState.PRESSED &&
-                theMouse.MiddleButton != EnhancedButtonState.PRESSED)
+                (theMouse.LeftButton == EnhancedButtonState.PRESSED ||
+                theMouse.RightButton == EnhancedButtonState.PRESSED ||
+                theMouse.MiddleButton == EnhancedButtonState.PRESSED))
             {
                 pressed = true;
             }

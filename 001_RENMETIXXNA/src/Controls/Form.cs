@@ -120,15 +120,15 @@ namespace RENMETIX.XNA.Controls {
           }
         }
         // then snap to container sides, just in case these are better
-        if (newX < 0)
-          newX = 0;
-        else if (newX + this.Width > this.container.Rect.Width)
-          newX = this.container.Rect.Width-this.Width;
+        if (newX < this.container.Rect.X)
+          newX = this.container.Rect.X;
+        else if (newX + this.Width > this.container.Rect.Right)
+          newX = this.container.Rect.Right-this.Width;
         // no good way to do this?
-        if (newY < 0)
-          newY = 0;
-        else if (newY + this.HeightTotal > this.container.Rect.Height)
-          newY = this.container.Rect.Height-this.HeightTotal;
+        if (newY < this.container.Rect.Y)
+          newY = this.container.Rect.Y;
+        else if (newY + this.HeightTotal > this.container.Rect.Bottom)
+          newY = this.container.Rect.Bottom-this.HeightTotal;
 
         // Location is relative to the container, so the absolute target is converted back.
         Location = new Vector2(newX - this.container.LocationAbs.X, newY - this.container.LocationAbs.Y);

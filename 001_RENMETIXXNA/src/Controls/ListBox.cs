@@ -203,8 +203,8 @@ namespace RENMETIX.XNA.Controls
 
         /// <summary>
         /// Takes y relative to the list top and returns the row under it, or -1. With header 16 and
-        /// itemHeight 16, y 17 gives row 0 and y 33 gives row 1. The one pixel removed here is the
-        /// border.
+        /// itemHeight 16, y 18 gives row 0 and y 34 gives row 1, as Draw places them. The two pixels
+        /// removed here are the border and the gap below the header.
         /// </summary>
         private int getIndexAt(int y)
         {
@@ -214,7 +214,7 @@ namespace RENMETIX.XNA.Controls
             }
             int retVal = -1;
 
-            y--;
+            y -= 2;
             y -= header.Height;
             if (y < 0)
             {

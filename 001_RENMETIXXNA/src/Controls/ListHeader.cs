@@ -94,24 +94,25 @@ namespace RENMETIX.XNA.Controls
             //Draw outset border around the background
             Control.Draw3DBorder(spriteBatch, rect, false, ColorPalette.ButtonHighlight, ColorPalette.ButtonShadow, tint);
 
-            Vector2 textDimension = Fonts.ControlFont.MeasureString(Text);
+            string shownText = Text;
+            Vector2 textDimension = Fonts.ControlFont.MeasureString(shownText);
 
             int yOffsetTo = (int)((height / 2.0f) - (textDimension.Y / 2.0f));
             bool wasAbbreviated = false;
             // Drops one character at a time until text plus "..." fits inside the four-pixel left
-            // padding, or nothing is left. The result is written back to Text, so later draws and
-            // readers of Text get the shortened string.
-            while (textDimension.X > (rect.Width - 4) && Text.Length > 0)
+            // padding, or nothing is left. Only the drawn copy is shortened, so Text stays whole
+            // and a wider column shows more of it.
+            while (textDimension.X > (rect.Width - 4) && shownText.Length > 0)
             {
                 wasAbbreviated = true;
-                Text = Text.Substring(0, Text.Length - 1);
-                textDimension = Fonts.ControlFont.MeasureString(Text + "...");
+                shownText = shownText.Substring(0, shownText.Length - 1);
+                textDimension = Fonts.ControlFont.MeasureString(shownText + "...");
             }
             if (wasAbbreviated)
             {
-                Text += "...";
+                shownText += "...";
             }
-            spriteBatch.DrawString(Fonts.ControlFont, Text, new Vector2(rect.X + 4, rect.Y + yOffsetTo), ColorPalette.ApplyTint(ColorPalette.ControlText, tint));
+            spriteBatch.DrawString(Fonts.ControlFont, shownText, new Vector2(rect.X + 4, rect.Y + yOffsetTo), ColorPalette.ApplyTint(ColorPalette.ControlText, tint));
         }
     }
     #endregion

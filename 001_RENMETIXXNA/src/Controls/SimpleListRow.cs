@@ -30,7 +30,7 @@ namespace RENMETIX.XNA.Controls
 				string printableLine = cells[ndx];
 				Vector2 size = Fonts.ControlFont.MeasureString(printableLine);
 				bool elided = false;
-				while (size.X > cellWidth - 4)
+				while (size.X > cellWidth - 4 && printableLine.Length > 0)
 				{
 					elided = true;
 					printableLine = printableLine.Substring(0, printableLine.Length - 1);
