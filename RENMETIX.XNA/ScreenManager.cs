@@ -15,7 +15,7 @@ namespace RENMETIX.XNA
 	public class ScreenManager
 	{
 		Dictionary<string, Screen> screens = new Dictionary<string, Screen> ();
-		readonly Game theGame;
+		readonly Game game;
 		readonly GraphicsDeviceManager graphics;
 		Screen backgroundScreen;
 		Screen currentScreen;
@@ -31,7 +31,7 @@ namespace RENMETIX.XNA
 		
 		public ScreenManager(Game theGame, GraphicsDeviceManager theGraphics)
 		{
-			this.theGame = theGame;
+			this.game = theGame;
 			this.graphics = theGraphics;
 			this.transition = new FadeTransition();
 		}
@@ -95,8 +95,8 @@ namespace RENMETIX.XNA
 				if (screenshotRequested)
 				{
 					this.GraphicsDevice.SetRenderTarget(null);
-					System.Threading.Thread theThread = new System.Threading.Thread(saveScreenshotFile);
-					theThread.Start(screenshotRenderTarget);
+					System.Threading.Thread thread = new System.Threading.Thread(saveScreenshotFile);
+					thread.Start(screenshotRenderTarget);
 					screenshotRequested = false;
 				}
 			}
@@ -108,7 +108,7 @@ namespace RENMETIX.XNA
 
 		public void Exit()
 		{
-			theGame.Exit();
+			game.Exit();
 		}
 
 		/* Adding screens and screen transition management is straightforward, but SwitchScreens is special: it kicks off the transition

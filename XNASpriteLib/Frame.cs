@@ -67,23 +67,23 @@ namespace XNASpriteLib
 
             // Child names match case-insensitively. A repeated child overwrites the earlier value,
             // and unknown children are ignored.
-            XmlNode uiNode = node.FirstChild;
-            while (uiNode != null)
+            XmlNode childNode = node.FirstChild;
+            while (childNode != null)
             {
-                if (uiNode.Name.ToLower() == "anchor")
+                if (childNode.Name.ToLower() == "anchor")
                 {
                     // A missing x or y attribute, or text that isn't a number, throws here.
-                    anchor = new Vector2(float.Parse(uiNode.Attributes["x"].Value), float.Parse(uiNode.Attributes["y"].Value));
+                    anchor = new Vector2(float.Parse(childNode.Attributes["x"].Value), float.Parse(childNode.Attributes["y"].Value));
                 }
-                else if (uiNode.Name.ToLower() == "rectangle")
+                else if (childNode.Name.ToLower() == "rectangle")
                 {
                     int x, y, w, h;
                     // The non-short-circuit &= runs all four parses so every out value is
                     // assigned. If any parse fails, the rectangle keeps its default of all zeros.
-                    bool success = int.TryParse(uiNode.Attributes["x"].Value, out x);
-                    success &= int.TryParse(uiNode.Attributes["y"].Value, out y);
-                    success &= int.TryParse(uiNode.Attributes["w"].Value, out w);
-                    success &= int.TryParse(uiNode.Attributes["h"].Value, out h);
+                    bool success = int.TryParse(childNode.Attributes["x"].Value, out x);
+                    success &= int.TryParse(childNode.Attributes["y"].Value, out y);
+                    success &= int.TryParse(childNode.Attributes["w"].Value, out w);
+                    success &= int.TryParse(childNode.Attributes["h"].Value, out h);
                     if (success)
                     {
                         this.rect = new Rectangle(x, y, w, h);
@@ -91,7 +91,7 @@ namespace XNASpriteLib
                 }
 
 
-                uiNode = uiNode.NextSibling;
+                childNode = childNode.NextSibling;
             }
         }
 

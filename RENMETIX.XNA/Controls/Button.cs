@@ -164,16 +164,16 @@ namespace RENMETIX.XNA.Controls
             this.textureOffset = theTextureOffset;
         }
 
-        protected override void OnMouseEnter(EnhancedMouseState mouse, ref bool handled)
+        protected override void OnMouseEnter(EnhancedMouseState theMouse, ref bool handled)
         {
             mouseIsOver = true;
-            base.OnMouseEnter(mouse, ref handled);
+            base.OnMouseEnter(theMouse, ref handled);
         }
 
-        protected override void OnMouseLeave(EnhancedMouseState mouse, ref bool handled)
+        protected override void OnMouseLeave(EnhancedMouseState theMouse, ref bool handled)
         {
             mouseIsOver = false;
-            base.OnMouseLeave(mouse, ref handled);
+            base.OnMouseLeave(theMouse, ref handled);
         }
 
         public override void Draw(SpriteBatch spriteBatch, Color tint)

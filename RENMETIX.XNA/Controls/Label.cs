@@ -62,16 +62,16 @@ namespace RENMETIX.XNA.Controls
                 else
                 {
                     // Last character will be "\r\n" so we need to cut it off.
-                    string example = "";
+                    string joined = "";
                     foreach (string str in text)
                     {
-                        example += str + "\r\n";
+                        joined += str + "\r\n";
                     }
-                    if (example.EndsWith("\r\n"))
+                    if (joined.EndsWith("\r\n"))
                     {
-                        example = example.Substring(0, example.Length - 2);
+                        joined = joined.Substring(0, joined.Length - 2);
                     }
-                    return example;
+                    return joined;
                 }
             }
             set 
@@ -84,22 +84,22 @@ namespace RENMETIX.XNA.Controls
                     List<string> words = new List<string>(20);
                     while (value.Length > 0)
                     {
-                        string tmp = "";
+                        string word = "";
                         // Only spaces and tabs separate words. Runs of them collapse to a single
                         // space, and line breaks inside the text are kept within words.
                         value = value.TrimStart(new char[]{' ', '\t'});
                         int nextSpace = value.IndexOfAny(new char[]{' ', '\t'});
                         if (nextSpace >= 0)
                         {
-                            tmp = value.Substring(0, nextSpace);
+                            word = value.Substring(0, nextSpace);
                             value = value.Substring(nextSpace);
                         }
                         else
                         {
-                            tmp = value;
+                            word = value;
                             value = "";
                         }
-                        words.Add(tmp);
+                        words.Add(word);
                     }
 
                     //We now have a list of words.  Go through them while accumlating them in the text

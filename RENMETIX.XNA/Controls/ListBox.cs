@@ -125,8 +125,8 @@ namespace RENMETIX.XNA.Controls
             foreach (IListRow row in listItems)
             {
                 // Inset one pixel on each side to stay inside the inset border.
-                Rectangle headerRect = new Rectangle(Rect.X + 1, y, Rect.Width - 2, itemHeight);
-                row.Draw(spriteBatch, tint, header, headerRect);
+                Rectangle rowRect = new Rectangle(Rect.X + 1, y, Rect.Width - 2, itemHeight);
+                row.Draw(spriteBatch, tint, header, rowRect);
                 y += itemHeight;
             }
 

@@ -62,11 +62,11 @@ namespace RENMETIX.XNA.Controls
 			Draw3DBorder(spriteBatch, Rect, true, ColorPalette.ControlLight, ColorPalette.ControlDark, tint);
 
 			string printableText = text.Substring(textLeftEdge);
-			Vector2 size = Fonts.ControlFont.MeasureString(printableText);
-			while (size.X > Rect.Width - 8)
+			Vector2 textSize = Fonts.ControlFont.MeasureString(printableText);
+			while (textSize.X > Rect.Width - 8)
 			{
 				printableText = printableText.Substring(0, printableText.Length - 1);
-				size = Fonts.ControlFont.MeasureString(printableText);
+				textSize = Fonts.ControlFont.MeasureString(printableText);
 			}
 			spriteBatch.DrawString(Fonts.ControlFont, printableText, LocationAbs + new Vector2(4, 0), ColorPalette.ApplyTint(ColorPalette.ControlText, tint));
 			if( container.HasFocus(this) && drawCursor )
@@ -143,11 +143,11 @@ namespace RENMETIX.XNA.Controls
 			{
 				textLeftEdge = Math.Max(0, cursorLocation - 3);
 			}
-			Vector2 size = Fonts.ControlFont.MeasureString(text.Substring(textLeftEdge, cursorLocation - textLeftEdge));
-			while (size.X > Rect.Width - 8)
+			Vector2 textSize = Fonts.ControlFont.MeasureString(text.Substring(textLeftEdge, cursorLocation - textLeftEdge));
+			while (textSize.X > Rect.Width - 8)
 			{
 				textLeftEdge++;
-				size = Fonts.ControlFont.MeasureString(text.Substring(textLeftEdge, cursorLocation - textLeftEdge));
+				textSize = Fonts.ControlFont.MeasureString(text.Substring(textLeftEdge, cursorLocation - textLeftEdge));
 			}
 		}
 
