@@ -137,14 +137,15 @@ namespace RENMETIX.XNA
 
 		private void saveScreenshotFile(object param)
 		{
-			if (param.GetType() == typeof(RenderTarget2D))
+			RenderTarget2D target = param as RenderTarget2D;
+			if (target != null)
 			{
 				using (System.IO.FileStream fs = new System.IO.FileStream(nextScreenshotFile(), System.IO.FileMode.OpenOrCreate))
 				{
-					((RenderTarget2D)param).SaveAsPng(fs, this.Viewport.Width, this.Viewport.Height);
+					target.SaveAsPng(fs, this.Viewport.Width, this.Viewport.Height);
 					fs.Flush();
 				}
-				((RenderTarget2D)param).Dispose();
+				target.Dispose();
 			}
 		}
 

@@ -48,10 +48,9 @@ namespace XNASpriteLib
 
                 if (node.Attributes["fps"] != null)
                 {
-                    string temp = node.Attributes["fps"].Value;
                     // A failed TryParse leaves zero in fps, so the default must be written back.
                     // Parsing uses the current culture.
-                    if (!Double.TryParse(temp, out fps))
+                    if (!Double.TryParse(node.Attributes["fps"].Value, out fps))
                     {
                         fps = defaultFPS;
                     }

@@ -47,9 +47,8 @@ namespace XNASpriteLib
 
                 if (node.Attributes["fpsMultiplier"] != null)
                 {
-                    string temp = node.Attributes["fpsMultiplier"].Value;
                     // A failed TryParse leaves zero in the field, so 1 is restored here.
-                    if (!Double.TryParse(temp, out fpsMultiplier))
+                    if (!Double.TryParse(node.Attributes["fpsMultiplier"].Value, out fpsMultiplier))
                     {
                         fpsMultiplier = 1;
                     }

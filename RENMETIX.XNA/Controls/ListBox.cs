@@ -222,10 +222,8 @@ namespace RENMETIX.XNA.Controls
             }
           
             int curPos = 0;
-            IListRow row;
             for (int i = 0; i < listItems.Count; i++)
             {
-                row = listItems[i];
                 curPos += itemHeight;
                 if (curPos <= 0)
                 {

@@ -230,25 +230,25 @@ namespace RENMETIX.XNA.Controls
 				case Keys.D9:
 					return isUpper ? '(' : '9';
 				case Keys.NumPad0:
-					return isNumLock ? '0' : (char?)null;
+					return isNumLock ? '0' : null;
 				case Keys.NumPad1:
-					return isNumLock ? '1' : (char?)null;
+					return isNumLock ? '1' : null;
 				case Keys.NumPad2:
-					return isNumLock ? '2' : (char?)null;
+					return isNumLock ? '2' : null;
 				case Keys.NumPad3:
-					return isNumLock ? '3' : (char?)null;
+					return isNumLock ? '3' : null;
 				case Keys.NumPad4:
-					return isNumLock ? '4' : (char?)null;
+					return isNumLock ? '4' : null;
 				case Keys.NumPad5:
-					return isNumLock ? '5' : (char?)null;
+					return isNumLock ? '5' : null;
 				case Keys.NumPad6:
-					return isNumLock ? '6' : (char?)null;
+					return isNumLock ? '6' : null;
 				case Keys.NumPad7:
-					return isNumLock ? '7' : (char?)null;
+					return isNumLock ? '7' : null;
 				case Keys.NumPad8:
-					return isNumLock ? '8' : (char?)null;
+					return isNumLock ? '8' : null;
 				case Keys.NumPad9:
-					return isNumLock ? '9' : (char?)null;
+					return isNumLock ? '9' : null;
 				case Keys.Decimal:
 					return '.';
 				case Keys.OemPeriod:
